@@ -48,8 +48,8 @@ public class AndroidSkins {
 			skin.locked = BlockArray [i];
 			skins.Add(skin);
 		}
-		// Writing the key means later loads keep the stored prices and locks.
-		PlayerPrefs.SetInt ("SkinDefault", SkinDefault);
+		// Storing the key with the prices and locks means later loads keep them.
+		save ();
 	}
 
 	public AndroidSkin getAndroidSkin(int skin){
