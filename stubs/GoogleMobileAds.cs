@@ -37,12 +37,14 @@ namespace GoogleMobileAds.Api
         }
 
         public void LoadAd(AdRequest request) => Console.WriteLine($"[ads] banner {adUnitId} requested at {position}");
+
+        public void Destroy() => Console.WriteLine($"[ads] banner {adUnitId} destroyed");
     }
 
     public class InterstitialAd
     {
         readonly string adUnitId;
-        bool loaded;
+        bool loaded, destroyed;
 
         public event EventHandler<EventArgs> OnAdClosed;
 
@@ -50,8 +52,9 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
-            Console.WriteLine($"[ads] interstitial {adUnitId} loaded");
+            // A destroyed ad is released and can't load again.
+            loaded = !destroyed;
+            Console.WriteLine($"[ads] interstitial {adUnitId} " + (loaded ? "loaded" : "not loaded: destroyed"));
         }
 
         public bool IsLoaded() => loaded;
@@ -66,6 +69,7 @@ namespace GoogleMobileAds.Api
         public void Destroy()
         {
             loaded = false;
+            destroyed = true;
             Console.WriteLine($"[ads] interstitial {adUnitId} destroyed");
         }
     }

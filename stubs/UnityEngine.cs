@@ -19,11 +19,11 @@ namespace UnityEngine
         // As in Unity, a destroyed object counts as false.
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
-        // Takes a GameObject out of the running scene, and its coroutines with it.
+        // Takes a GameObject out of the running scene, and its coroutines with it; its behaviours get OnDestroy.
         public static void Destroy(Object o)
         {
             o.destroyed = true;
-            if (o is GameObject go) Host.scene.Remove(go);
+            if (o is GameObject go && Host.scene.Remove(go)) foreach (var b in go.components.OfType<MonoBehaviour>()) b.Call("OnDestroy");
         }
     }
 
@@ -114,7 +114,7 @@ namespace UnityEngine
                 routines.Remove(routine);
         }
 
-        object Call(string method, object value = null)
+        internal object Call(string method, object value = null)
         {
             var m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             var args = m?.GetParameters().Length > 0 ? new[] { value } : null;
@@ -138,9 +138,10 @@ namespace UnityEngine
         static List<MonoBehaviour> ActiveBehaviours() =>
             scene.Where(go => go.activeSelf).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
 
+        // Unloads the scene, as a scene change does: each object is destroyed.
         public static void ClearScene()
         {
-            scene.Clear();
+            foreach (var go in scene.ToList()) Object.Destroy(go);
             Time.now = 0;
             SceneManagement.SceneManager.loaded.Clear();
         }
