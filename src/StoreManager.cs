@@ -241,10 +241,18 @@ public class StoreManager : MonoBehaviour
 
     public void HandleOnAdClosed(object sender, System.EventArgs args)
     {
-        // Each interstitial object is destroyed once closed and a new request is made for the next
-        // visit.
+        // Each interstitial object is destroyed once closed and a new one is made and requested for
+        // the next visit.
         interstitiaal.Destroy();
+        InitializeInterstitial();
         RequestInterstitial();
+    }
+
+    // The store's interstitial and its close handler go with the store.
+    void OnDestroy()
+    {
+        interstitiaal.OnAdClosed -= HandleOnAdClosed;
+        interstitiaal.Destroy();
     }
     // Update is called once per frame
     void Update()
