@@ -5,6 +5,7 @@ using GoogleMobileAds.Api;
 public class Menu : MonoBehaviour {
 
 	private AndroidSkins androidskins;
+	private BannerView bannerView;
 
 	void Awake(){
 		InitializeAdmob ();
@@ -18,6 +19,11 @@ public class Menu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+	}
+
+	// The banner goes with the menu, so returning to it doesn't pile up banners.
+	void OnDestroy (){
+		bannerView.Destroy ();
 	}
 
 	private void RequestFirstTime(){
@@ -42,7 +48,7 @@ public class Menu : MonoBehaviour {
 		string adUnitId = "ca-app-pub-0000000000000000/0000000000";
 
 		// A new banner is created on each Start, pinned to the top.
-		BannerView bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
+		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
 
 		AdRequest request = new AdRequest.Builder ()
 			.AddTestDevice ("YOUR_TEST_DEVICE_ID").Build ();
