@@ -19,11 +19,11 @@ namespace UnityEngine
         // As in Unity, a destroyed object counts as false.
         public static implicit operator bool(Object o) => o != null && !o.destroyed;
 
-        // Takes a GameObject out of the running scene, and its coroutines with it; its behaviours get OnDestroy.
+        // Takes a GameObject out of the running scene, and its coroutines with it; its awoken behaviours get OnDestroy.
         public static void Destroy(Object o)
         {
             o.destroyed = true;
-            if (o is GameObject go && Host.scene.Remove(go)) foreach (var b in go.components.OfType<MonoBehaviour>()) b.Call("OnDestroy");
+            if (o is GameObject go && Host.scene.Remove(go)) foreach (var b in go.components.OfType<MonoBehaviour>().Where(m => m.awake)) b.Call("OnDestroy");
         }
     }
 
@@ -74,7 +74,8 @@ namespace UnityEngine
     {
         class Routine { public string name; public IEnumerator body; public double resumeAt; }
         readonly List<Routine> routines = new List<Routine>();
-        bool awake, started;
+        internal bool awake;
+        bool started;
 
         internal void Wake()
         {
