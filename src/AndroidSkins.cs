@@ -16,7 +16,7 @@ public class AndroidSkins {
 	public static List<AndroidSkin> skins;
 
 
-	public void puta(){
+	public void load(){
 		skins = new List<AndroidSkin>();
 		allandroids = Resources.LoadAll<Sprite> ("pokerunners");
 		// Until first-run setup, every slot defaults to locked at 25000. The arrays are sized to

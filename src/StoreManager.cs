@@ -31,7 +31,7 @@ public class StoreManager : MonoBehaviour
         //Take the GP from the game.
         GamePoints = PlayerPrefs.GetInt("GamePoints", 0);
         androidskins = new AndroidSkins();
-        androidskins.puta();
+        androidskins.load();
 
         
     }

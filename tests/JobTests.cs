@@ -115,7 +115,7 @@ public class JobTests
     public void CatalogueIsMadeOnTheFirstRunAndKeptAfter()
     {
         var first = new AndroidSkins();
-        first.puta();
+        first.load();
         var skins = Enumerable.Range(0, first.getSkinLength()).Select(first.getAndroidSkin).ToList();
         Assert.Equal(3, skins.Count);
         Assert.Equal(Enumerable.Range(0, 12), skins.SelectMany(s => s.images).Select(Shown));
@@ -123,7 +123,7 @@ public class JobTests
         Assert.All(skins.Skip(1), s => Assert.True(s.locked && s.price >= 15000 && s.price < 30000));
 
         var later = new AndroidSkins();
-        later.puta();
+        later.load();
         Assert.Equal(skins.Select(s => (s.price, s.locked)), Enumerable.Range(0, 3).Select(later.getAndroidSkin).Select(s => (s.price, s.locked)));
     }
 
