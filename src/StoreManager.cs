@@ -22,7 +22,7 @@ public class StoreManager : MonoBehaviour
     private int frame;
     AndroidSkins androidskins;
     AndroidSkins.AndroidSkin CurrentSkin;
-    InterstitialAd interstitiaal;
+    InterstitialAd interstitial;
     
    
 
@@ -104,19 +104,19 @@ public class StoreManager : MonoBehaviour
     
     //We set all the content being 
     // price 0 and default one if its the default.-
-    void SetCurrent(AndroidSkins.AndroidSkin ekisde, int position)
+    void SetCurrent(AndroidSkins.AndroidSkin skin, int position)
     {
         // Stops the previous skin's loop so two Animate coroutines never race on displayImage.
         StopCoroutine("Animate");
         
 
-        StartCoroutine("Animate", ekisde.images);
+        StartCoroutine("Animate", skin.images);
        
-        if (ekisde.locked == true)
+        if (skin.locked == true)
         {
             this.lockText.text = "Locked";
             lockText.color = Color.red;
-            PriceText.text = ekisde.price + " GP";
+            PriceText.text = skin.price + " GP";
         }
         else
         {
@@ -205,9 +205,9 @@ public class StoreManager : MonoBehaviour
 
         // The ad is shown only when one has finished loading; otherwise leaving proceeds without
         // it.
-        if (interstitiaal.IsLoaded())
+        if (interstitial.IsLoaded())
         {
-            interstitiaal.Show();
+            interstitial.Show();
         }
         
     }
@@ -219,11 +219,11 @@ public class StoreManager : MonoBehaviour
     {
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_AD_UNIT_ID";
 
-        interstitiaal = new InterstitialAd(adUnitId);
+        interstitial = new InterstitialAd(adUnitId);
 
         
         // Hooked before the first load so every closed ad triggers a fresh request.
-        interstitiaal.OnAdClosed += HandleOnAdClosed;
+        interstitial.OnAdClosed += HandleOnAdClosed;
     }
 
     public InterstitialAd RequestInterstitial()
@@ -233,9 +233,9 @@ public class StoreManager : MonoBehaviour
                 .AddTestDevice("YOUR_TEST_DEVICE_ID") //here should be a deviceID.
                 .Build();
         // Load the interstitial ad with the request.
-        interstitiaal.LoadAd(request);
+        interstitial.LoadAd(request);
 
-        return interstitiaal;
+        return interstitial;
     }
 
 
@@ -243,7 +243,7 @@ public class StoreManager : MonoBehaviour
     {
         // Each interstitial object is destroyed once closed and a new one is made and requested for
         // the next visit.
-        interstitiaal.Destroy();
+        interstitial.Destroy();
         InitializeInterstitial();
         RequestInterstitial();
     }
@@ -251,8 +251,8 @@ public class StoreManager : MonoBehaviour
     // The store's interstitial and its close handler go with the store.
     void OnDestroy()
     {
-        interstitiaal.OnAdClosed -= HandleOnAdClosed;
-        interstitiaal.Destroy();
+        interstitial.OnAdClosed -= HandleOnAdClosed;
+        interstitial.Destroy();
     }
     // Update is called once per frame
     void Update()
