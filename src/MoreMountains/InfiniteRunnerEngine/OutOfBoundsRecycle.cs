@@ -4,9 +4,7 @@ using MoreMountains.Tools;
 
 namespace MoreMountains.InfiniteRunnerEngine
 {	
-	/// <summary>
-	/// Guarantees the GetComponent&lt;PoolableObject&gt;() calls below never return null.
-	/// </summary>
+	// Guarantees the GetComponent<PoolableObject>() calls below never return null.
 	[RequireComponent(typeof(PoolableObject))]
 	/// <summary>
 	/// Add this class to an object that you consider (additional) obstacles and it'll be recycled as soon as its bounds are out of the playable area
@@ -23,7 +21,7 @@ namespace MoreMountains.InfiniteRunnerEngine
 		{
 			// Checked every frame; the extra distance keeps the object alive until it is well past
 			// the level bounds.
-			if (Singleton<LevelManager>.Instance.CheckRecycleCondition(GetComponent<PoolableObject>().GetBounds(),DestroyDistanceBehindBounds))
+			if (LevelManager.Instance.CheckRecycleCondition(GetComponent<PoolableObject>().GetBounds(),DestroyDistanceBehindBounds))
 			{
 				GetComponent<PoolableObject>().Destroy();
 			}		
