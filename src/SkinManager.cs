@@ -18,7 +18,7 @@ public class SkinManager : MonoBehaviour
         skindef = PlayerPrefs.GetInt("SkinDefault");
         // Each skin owns four consecutive sprites in the sheet, so skin 2 starts at index 8; a
         // missing key reads as 0 and picks the first skin.
-        frame = (skindef * 4);
+        frame = skindef * 4;
 
         pokerunners = Resources.LoadAll<Sprite>("pokerunners");
 
@@ -39,7 +39,7 @@ public class SkinManager : MonoBehaviour
         else
             i = 0;
 
-        Debug.Log((spriteWill.sprite).name);
+        Debug.Log(spriteWill.sprite.name);
         yield return new WaitForSeconds(vel);
         // The coroutine restarts itself instead of looping, so each frame lasts vel seconds and
         // the cycle repeats for as long as the object runs it.
